@@ -17,7 +17,7 @@ for (var frame = 1; frame <= 3600; frame++)
     {
         scene.Crate.SendMessage("OnTriggerEnter2D", scene.Player);
     }
-    // Bullets, every other one of a wrong recipe; then zombies reach the player.
+    // Bullets, every other one of a wrong recipe; then the attack.
     if (zombie != null && frame % 30 == 0 && frame < 2400)
     {
         zombie.Hit(12, zombie.Recipe + frame % 60);

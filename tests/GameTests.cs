@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static IngredientType;
 
-// The engine stand-in is static: one test at a time.
+// The stand-in is static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests : GameScene
@@ -30,7 +30,7 @@ public class GameTests : GameScene
         Input.mousePosition = new Vector3(500, 400);
         Input.ButtonsDown.Add("Fire1");
         Run(1);
-        new[] { Dough, Tomato, Cheese }.ToList().ForEach(type => Cook.ReleaseAt(Vector3.up, type));
+        new[] { Cheese, Dough, Tomato, Cheese }.ToList().ForEach(type => Cook.ReleaseAt(Vector3.up, type));
         Assert.Equal((new Vector3(1, 1), 1, 1), (Ingredient.transform.position, Count("Soup"), Count("Pizza")));
     }
 

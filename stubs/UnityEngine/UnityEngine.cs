@@ -155,6 +155,7 @@ public record struct Vector3(float x, float y, float z = 0)
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
+    public override string ToString() => $"({x}, {y}, {z})";
 }
 
 public struct Quaternion
