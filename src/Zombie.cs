@@ -55,7 +55,10 @@ public class Zombie : MonoBehaviour
 
     public void Hit(int damage, int recipe)
     {
-
+        if (_health <= 0)
+        {
+            return;
+        }
         if (recipe != Recipe)
         {
            // With the default reduction 0.2, a wrong-recipe hit of 12 becomes 2 (2.4 rounded).

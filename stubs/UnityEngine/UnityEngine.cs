@@ -151,7 +151,7 @@ public record struct Vector3(float x, float y, float z = 0)
 {
     public static Vector3 up => new(0, 1);
     public static Vector3 right => new(1, 0);
-    public Vector3 normalized => this * (x == 0 && y == 0 && z == 0 ? 0 : 1 / System.MathF.Sqrt(x * x + y * y + z * z));
+    public Vector3 normalized => this == default ? this : this * (1 / System.MathF.Sqrt(x * x + y * y + z * z));
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
@@ -206,8 +206,7 @@ public class Rigidbody2D : Component
 {
     public Vector2 velocity;
     public bool isKinematic;
-    public float angularVelocity;
-    public void AddTorque(float torque) => angularVelocity += torque;
+    public void AddTorque(float torque) { }
 }
 
 public class Collider2D : Behaviour
