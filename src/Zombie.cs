@@ -84,9 +84,9 @@ public class Zombie : MonoBehaviour
     {
         CameraManager.Instance.OnCameraShake.Invoke(_shakeOnDeath);
 
-        var zombieDieInstance = Instantiate(_zombieDie, transform.position, Quaternion.identity);
+        Instantiate(_zombieDie, transform.position, Quaternion.identity);
 
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
     public void SetRecipe(int range)
