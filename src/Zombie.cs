@@ -89,9 +89,9 @@ public class Zombie : MonoBehaviour
         Destroy(gameObject);
     }
 
-    public void SetRecipe(int range)
+    public void SetRecipe(int recipe)
     {
-        Recipe = range;
+        Recipe = recipe;
         _baloonController.RecipeIndex = Recipe;
     }
 
