@@ -1,8 +1,8 @@
+/// <summary>
+/// Underlying values follow declaration order, Pepper 0 to Salsa 5.
+/// </summary>
 public enum IngredientType
 {
-    /// <summary>
-    /// Underlying values follow declaration order, Pepper 0 to Salsa 5.
-    /// </summary>
     Pepper,
     Tomato,
     Dough,
